@@ -97,6 +97,10 @@ public class Idle_game : MonoBehaviour
         AddMultiplicateur();
         tblValBtn = new int[] { 1, 1, 2, 4, 8, 16, 32, 64, 128, 256 };
         prixUpgrade = new int[] { 1, 1, 2, 4, 8, 16, 32, 64, 128, 256 };
+        for (int i = 0; i < prixUpgrade.Length; i++)
+        { // Et on remet les prix d'une nouvelle partie, comme au démarrage
+            NvPrix(i);
+        }
         montantTotal =0 ;
         montantParSec = 0;
         addMultiplicateur = 0;

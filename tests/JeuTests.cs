@@ -63,6 +63,8 @@ public class JeuTests
         Jouer("buy 1,wait 1");
         string textes = Jouer("restart");
         Assert.Contains("Total : 0 | Par sec : 0 | Par clic : 1 | Multiplicateur : 2 | Prochain bonus : 0", textes);
+        Assert.Contains("Prix 0 : 4 - (4/u)", textes);
+        Assert.Contains("Prix 1 : 4 - (4/u)", textes);
         Assert.Contains("Total : 2 |", Jouer("click,wait 1"));
     }
 
