@@ -48,9 +48,9 @@ public class Idle_game : MonoBehaviour
         if (timeSinceLastMoneyParSec >= tempsAvUpdtMontant)
         {
             // Income per second is rounded up, then scaled by the multiplier.
-            int added = (int)Mathf.Ceil(montantParSec * tempsAvUpdtMontant) * multiplicateur;
+            long added = (long)Mathf.Ceil(montantParSec * tempsAvUpdtMontant) * multiplicateur;
             if (!isTotalMaxed(added)){
-                montantTotal += added;
+                montantTotal += (int)added;
             }
             // Setting the timer to zero drops any overshoot past one second, so a long frame pays
             // out only once, never for several seconds.
@@ -108,28 +108,28 @@ public class Idle_game : MonoBehaviour
 
     public void WhenClick()
     { // Fonction qui se déclenche à chaque clique
-        int added = tblValBtn[0] * multiplicateur;
+        long added = (long)tblValBtn[0] * multiplicateur;
         if (!isTotalMaxed(added)) {
-            montantTotal += added; // On rajoute la valeur par autoclick de l'élément 0 sur le total
+            montantTotal += (int)added; // On rajoute la valeur par autoclick de l'élément 0 sur le total
         }
     }
 
     void NvPrix(int i)
     {
-        int cent = (tblValBtn[i]*4);
+        long cent = ((long)tblValBtn[i]*4);
         // Price is four times the current value, minus 2.5% of that per tier index, truncated. For
         // tier 3 at value 4: 16 - (int)(16*0.025*3) = 16 - 1 = 15.
         int reduc = (int)((cent * reducPourcent) * i); // On calcul le prix de l'upgrade en 100 (tblValBtn * 4) et on le réduit du pourcentage pour l'autoclick en fonction du rang 
-        prixUpgrade[i] = cent - reduc; // On distrubue le nouveau prix
+        prixUpgrade[i] = (int)System.Math.Min(cent - reduc, maxIntValue); // On distrubue le nouveau prix (au-delà d'un int, le maximum, qu'aucun total n'atteint)
         // Price divided by the tier's fixed base value, using integer division. For tier 3: 15 / 4
         // = 3.
         int numberu = prixUpgrade[i] / baseValBtn[i]; // On distrubue le nombre d'upgrade acheté
         prixs[i].text = prixUpgrade[i].ToString() + " - (" + numberu.ToString() + "/u)"; // Et on édit cette valeur dans les text de chaque prix
     }
 
-    int PrixTotal()
+    long PrixTotal()
     { // Fonction qui calcul le prix total du tableau des prix
-        int total = 0;
+        long total = 0;
         foreach (int price in prixUpgrade)
         {
             total += price;
@@ -145,7 +145,7 @@ public class Idle_game : MonoBehaviour
         addMultiplicateur = (int)(sqrt_price * multiplicateurPourcent);
     }
 
-    bool isTotalMaxed(int added) {
+    bool isTotalMaxed(long added) {
         Debug.Log((maxIntValue - montantTotal).ToString() + " < " + added.ToString());
         // This compares against the remaining headroom instead of adding first, so the check
         // itself cannot overflow int. Reaching the limit quits the application instead of capping

@@ -87,6 +87,22 @@ public class JeuTests
     }
 
     [Fact]
+    public void AuDelaDeIntQuitteSansDeborder()
+    { // Multiplicateur 4, puis un clic paie chaque achat jusqu'à 2^29 par clic
+        Acheter0(15);
+        Jouer("restart");
+        for (int i = 0; i < 29; i++)
+        {
+            Jouer("click,buy 0");
+        }
+        string textes = Jouer("buy 0");
+        Assert.Contains("Total : 0 | Par sec : 0 | Par clic : 536870912 | Multiplicateur : 4 | Prochain bonus : 463", textes);
+        Assert.Contains("Prix 0 : 2147483647 - (2147483647/u)", textes);
+        Assert.Contains("Total : 0 |", Jouer("click"));
+        Assert.True(Application.quitDemande);
+    }
+
+    [Fact]
     public void DemarrageLitLesCommandes()
     {
         string[] lignes = Demarrer("click\nclick\nclick\nclick\nbuy 0\nbuy 10\nvole");
